@@ -7,7 +7,8 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name;
+		string objectName;
+		public virtual string name { get { return objectName; } set { objectName = value; } }
 
 		internal virtual bool destroyed { get { return false; } }
 
@@ -22,7 +23,7 @@ namespace UnityEngine
 		// public fields, and a field that points inside the copy points at the copy.
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
+			var source = (GameObject)original;
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = Copy(source, null, map);
 			copy.name = source.name + "(Clone)";
@@ -46,7 +47,7 @@ namespace UnityEngine
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			foreach (var pair in map) if (pair.Value is MonoBehaviour b) Engine.Awaken(b);
-			return original is GameObject ? copy : map[original];
+			return copy;
 		}
 
 		static GameObject Copy(GameObject source, Transform parent, Dictionary<Object, Object> map)
@@ -135,6 +136,7 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
+		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		internal override bool destroyed { get { return gameObject.gone; } }
 
 		public Transform transform { get { return gameObject.transform; } }
