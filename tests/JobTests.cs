@@ -95,6 +95,8 @@ public class JobTests
 		Play.Run("frames 120");
 		Assert.True(Play.Shows("HP:5\nTIME:000\n0/1"));
 		Assert.True(Play.Shows("BACK") && Play.Shows("RETRY"));
+		Play.Run("click 30 170");
+		Assert.Equal(2, Play.Find("Car").transform.position.y, 3);
 		Assert.True(Play.Click("RESUME"));
 		Assert.Equal(1, Time.timeScale);
 		Transform car = Play.Find("Car").transform;
@@ -134,6 +136,7 @@ public class JobTests
 		PlayerPrefs.SetInt("MonsterCar_coinNum", 2500);
 		Play.Load("Garage");
 		Assert.True(Play.Click("HP UP\n2000coin"));
+		Assert.True(Play.Click("MaxSpeed UP\n2000coin"));
 		Assert.True(Play.Shows("HP\nGrade UP OK?"));
 		Assert.True(Play.Click("OK"));
 		Play.Run("frames 1");

@@ -127,6 +127,5 @@ namespace UnityEngine
 		static System.Random generator = new System.Random();
 		// The upper bound is excluded.
 		public static int Range(int min, int max) { return generator.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
 	}
 }
