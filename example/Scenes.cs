@@ -167,25 +167,11 @@ public static class Scenes
 		Obj("Arrow", rival).AddComponent<Yajirushi>().RivalCarObj = rival;
 		Engine.Prefab(rival);
 
-		// Only the controller that matches the game type stays.
-		GameController stage = Obj("GameController").AddComponent<GameController>();
-		stage.mainCar = car;
-		stage.RivalCarPf = rival;
-		stage.BombFire = bombFire;
-		stage.brokenCar = brokenCar;
-		stage.bombSound = bombSound;
-		stage.pushSound = pushSound;
-		stage.goFightSound = goFightSound;
-		stage.mainBack = Tex("mainBack");
-		GameController2 fight = Obj("GameController2").AddComponent<GameController2>();
-		fight.mainCar = car;
-		fight.RivalCarPf = rival;
-		fight.BombFire = bombFire;
-		fight.brokenCar = brokenCar;
-		fight.bombSound = bombSound;
-		fight.pushSound = pushSound;
-		fight.goFightSound = goFightSound;
-		fight.mainBack = Tex("mainBack");
+		// Both controllers take the same Inspector fields, set by name as a scene file sets them;
+		// only the one that matches the game type stays.
+		foreach (Component controller in new Component[] { Obj("GameController").AddComponent<GameController>(), Obj("GameController2").AddComponent<GameController2>() })
+			foreach (var (field, value) in new (string, object)[] { ("mainCar", car), ("RivalCarPf", rival), ("BombFire", bombFire), ("brokenCar", brokenCar), ("bombSound", bombSound), ("pushSound", pushSound), ("goFightSound", goFightSound), ("mainBack", Tex("mainBack")) })
+				controller.GetType().GetField(field).SetValue(controller, value);
 
 		MapController map = Obj("Map").AddComponent<MapController>();
 		map.Maps = new GameObject[5];
