@@ -31,6 +31,19 @@ public static class Host
 		return Convert.ToString(v, CultureInfo.InvariantCulture);
 	}
 
+	// Sets a public field, reaching into struct fields along the path, as the engine's physics would.
+	static void Set(object target, string[] path, int i, string value)
+	{
+		FieldInfo f = target.GetType().GetField(path[i]);
+		if (i == path.Length - 1) f.SetValue(target, Convert.ChangeType(value, f.FieldType, CultureInfo.InvariantCulture));
+		else
+		{
+			object inner = f.GetValue(target);
+			Set(inner, path, i + 1, value);
+			f.SetValue(target, inner);
+		}
+	}
+
 	public static string Run(string line)
 	{
 		string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -57,7 +70,7 @@ public static class Host
 					break;
 				case "os": SystemInfo.operatingSystem = string.Join(" ", w.Skip(1)); break;
 				case "gui": foreach (GUI.Item item in GUI.drawn) output.AppendLine(item.ToString()); break;
-				case "objects": foreach (GameObject g in Engine.objects) output.AppendLine(g.name + " " + g.tag + " " + g.transform.position); break;
+				case "objects": foreach (GameObject g in Engine.objects) output.AppendLine(g.name + " " + g.tag + " " + g.transform.position + " " + g.transform.eulerAngles); break;
 				case "inspect":
 					foreach (Component c in Find(w[1]).components)
 					{
@@ -66,7 +79,20 @@ public static class Host
 							output.AppendLine("  " + f.Name + " = " + Show(f.GetValue(c)));
 					}
 					break;
-				case "move": Find(w[1]).transform.position = new Vector3(F(w[2]), F(w[3]), F(w[4])); break;
+				case "move":
+					Find(w[1]).transform.position = new Vector3(F(w[2]), F(w[3]), F(w[4]));
+					if (w.Length > 7) Find(w[1]).transform.eulerAngles = new Vector3(F(w[5]), F(w[6]), F(w[7]));
+					break;
+				case "set":
+					string[] path = w[2].Split('.');
+					Set(Find(w[1]).components.First(c => c.GetType().GetField(path[0]) != null), path, 0, w[3]);
+					break;
+				case "gizmos":
+					Gizmos.drawn.Clear();
+					foreach (GameObject g in Engine.objects.ToArray())
+						foreach (Component c in g.components.ToArray()) c.GetType().GetMethod("OnDrawGizmos")?.Invoke(c, null);
+					foreach (string item in Gizmos.drawn) output.AppendLine(item);
+					break;
 				case "prefs": foreach (var pair in PlayerPrefs.all) output.AppendLine(pair.Key + "=" + pair.Value); break;
 				default: output.AppendLine("unknown command: " + w[0]); break;
 			}

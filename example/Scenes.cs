@@ -126,7 +126,8 @@ public static class Scenes
 		GameObject missile = Prefab("Missile");
 		Collide(missile, 0.5f);
 		missile.AddComponent<Missile>().smokePf = Prefab("Smoke");
-		GameObject launcher = Obj("MissileGun", car, 0, 1.5f, 0, "MissileGun");
+		// Clear of the Gun's line of fire, so the next bullet doesn't hit a fresh missile.
+		GameObject launcher = Obj("MissileGun", car, 0, 2.5f, 0, "MissileGun");
 		launcher.AddComponent<AudioSource>();
 		MissileGun missileGun = launcher.AddComponent<MissileGun>();
 		missileGun.missilePf = missile;
@@ -141,10 +142,10 @@ public static class Scenes
 		GameObject rival = Obj("Rival", null, 0, 0, 0, "AI");
 		Collide(rival, 2);
 		AICar ai = rival.AddComponent<AICar>();
-		ai.wheelFL = Wheel(rival, "WheelFL", -1, 1.5f);
-		ai.wheelFR = Wheel(rival, "WheelFR", 1, 1.5f);
-		ai.wheelRL = Wheel(rival, "WheelRL", -1, -1.5f);
-		ai.wheelRR = Wheel(rival, "WheelRR", 1, -1.5f);
+		ai.wheelFL = Wheel(rival, "RivalWheelFL", -1, 1.5f);
+		ai.wheelFR = Wheel(rival, "RivalWheelFR", 1, 1.5f);
+		ai.wheelRL = Wheel(rival, "RivalWheelRL", -1, -1.5f);
+		ai.wheelRR = Wheel(rival, "RivalWheelRR", 1, -1.5f);
 		foreach (WheelCollider wheel in new[] { ai.wheelFL, ai.wheelFR, ai.wheelRL, ai.wheelRR })
 		{
 			SkiddingAI skid = wheel.gameObject.AddComponent<SkiddingAI>();
@@ -166,6 +167,17 @@ public static class Scenes
 		tekiGun.tekiGunSound = Sound("tekiGunSound");
 		Obj("Arrow", rival).AddComponent<Yajirushi>().RivalCarObj = rival;
 		Engine.Prefab(rival);
+
+		// A braking sector where the rivals start (rpm 300 on a wheel of radius 0.5 is 56.5 km/h),
+		// and the waypoints on their way to the player.
+		GameObject sector = Obj("BreakingSector", null, 0, 2, 200);
+		Collide(sector, 10, true);
+		BreakingSector braking = sector.AddComponent<BreakingSector>();
+		braking.maxBreakTorque = 100;
+		braking.minCarSpeed = 50;
+		Path path = Obj("Path").AddComponent<Path>();
+		path.paths = new GameObject[4];
+		for (int i = 0; i < 4; i++) path.paths[i] = Obj("Waypoint" + (i + 1), null, 0, 2, 200 - 50 * i);
 
 		// Both controllers take the same Inspector fields, set by name as a scene file sets them;
 		// only the one that matches the game type stays.

@@ -288,27 +288,22 @@ public class JobTests
 	{
 		Play.Reset();
 		Play.Battle(1);
-		var sector = new GameObject("Sector");
-		sector.transform.position = new Vector3(0, 2, 200);
-		sector.AddComponent<Collider>().isTrigger = true;
-		BreakingSector braking = sector.AddComponent<BreakingSector>();
-		braking.maxBreakTorque = 100;
-		braking.minCarSpeed = 50;
+		BreakingSector braking = Play.Get<BreakingSector>("BreakingSector");
 		AICar rival = Play.Get<AICar>("Rival(Clone)");
-		rival.wheelRL.rpm = 300;
+		Play.Run("set RivalWheelRL rpm 300");
 		Play.Run("frames 1");
 		Assert.True(rival.inSector && rival.isBreaking);
-		Assert.Equal(100, rival.wheelRR.brakeTorque);
+		Assert.Equal(braking.maxBreakTorque, rival.wheelRR.brakeTorque);
 		Assert.Equal(0, rival.wheelRR.motorTorque);
-		rival.wheelRL.rpm = 200;
+		Play.Run("set RivalWheelRL rpm 200");
 		Play.Run("frames 2");
 		Assert.False(rival.inSector);
 		Assert.True(rival.isBreaking);
 		Assert.Equal(0, rival.wheelRR.brakeTorque);
 		Assert.Equal(30, rival.wheelRR.motorTorque);
-		rival.wheelRL.rpm = 300;
+		Play.Run("set RivalWheelRL rpm 300");
 		Play.Run("frames 1");
-		sector.transform.position = new Vector3(0, 2, -200);
+		Play.Run("move Rival(Clone) 0 2 -300");
 		Play.Run("frames 1");
 		Assert.False(rival.inSector || rival.isBreaking);
 		Assert.Equal(0, rival.wheelRL.brakeTorque);
@@ -323,7 +318,7 @@ public class JobTests
 		WheelCollider wheel = Play.Get<AICar>("Rival(Clone)").wheelFL;
 		SkiddingAI skid = wheel.GetComponent<SkiddingAI>();
 		AudioSource sound = skid.SkidObj.audio;
-		wheel.groundHit.sidewaysSlip = 2;
+		Play.Run("set RivalWheelFL groundHit.sidewaysSlip 2");
 		Play.Run("frames 1");
 		Assert.True(sound.isPlaying);
 		Assert.Equal(0.742f, sound.volume, 2);
@@ -331,7 +326,7 @@ public class JobTests
 		sound.Stop();
 		Play.Run("frames 1");
 		Assert.False(sound.isPlaying);
-		wheel.groundHit.sidewaysSlip = 0;
+		Play.Run("set RivalWheelFL groundHit.sidewaysSlip 0");
 		Play.Run("frames 1");
 		Assert.False(skid.skidSmoke.particleEmitter.emit);
 	}
@@ -402,19 +397,11 @@ public class JobTests
 	public void PathGizmosJoinWaypointsInTheEditorOnly()
 	{
 		Play.Reset();
-		Play.Load("First");
-		Path path = new GameObject("Path").AddComponent<Path>();
-		path.paths = new GameObject[3];
-		for (int i = 0; i < 3; i++)
-		{
-			path.paths[i] = new GameObject("Waypoint");
-			path.paths[i].transform.position = new Vector3(0, 0, 10 * i);
-		}
+		Play.Battle(1);
 		Gizmos.drawn.Clear();
 		Play.Run("frames 1");
 		Assert.Empty(Gizmos.drawn);
-		path.OnDrawGizmos();
-		Assert.Equal(new[] { "Line (0, 0, 0) (0, 0, 10)", "WireSphere (0, 0, 10) 0.3", "Line (0, 0, 10) (0, 0, 20)", "WireSphere (0, 0, 20) 0.3" }, Gizmos.drawn);
+		Assert.Equal("Line (0, 2, 200) (0, 2, 150)\nWireSphere (0, 2, 150) 0.3\nLine (0, 2, 150) (0, 2, 100)\nWireSphere (0, 2, 100) 0.3\nLine (0, 2, 100) (0, 2, 50)\nWireSphere (0, 2, 50) 0.3\n", Play.Run("gizmos").Replace("\r", ""));
 		Assert.Equal(Color.white, Gizmos.color);
 	}
 }

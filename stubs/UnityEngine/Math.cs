@@ -24,7 +24,9 @@ namespace UnityEngine
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
-		public override string ToString() { return string.Format("({0:0.##}, {1:0.##}, {2:0.##})", x, y, z); }
+		// Rounded first, and + 0 turns -0 into 0, so a value just under zero prints as 0.
+		public override string ToString() { return string.Format("({0:0.##}, {1:0.##}, {2:0.##})", Round(x), Round(y), Round(z)); }
+		static double Round(float v) { return Math.Round(v, 2) + 0.0; }
 	}
 
 	public struct Quaternion
