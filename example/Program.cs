@@ -89,8 +89,8 @@ public static class Host
 					break;
 				case "gizmos":
 					Gizmos.drawn.Clear();
-					foreach (GameObject g in Engine.objects.ToArray())
-						foreach (Component c in g.components.ToArray()) c.GetType().GetMethod("OnDrawGizmos")?.Invoke(c, null);
+					foreach (GameObject g in Engine.objects)
+						foreach (Component c in g.components) Engine.Send(c, "OnDrawGizmos");
 					foreach (string item in Gizmos.drawn) output.AppendLine(item);
 					break;
 				case "prefs": foreach (var pair in PlayerPrefs.all) output.AppendLine(pair.Key + "=" + pair.Value); break;
