@@ -76,6 +76,7 @@ public class SkiddingAI : MonoBehaviour
 	            }
 	            skidON = true;
             }
+			SkidObj.renderer.enabled = true;
 			skidSmoke.particleEmitter.emit = true;
 
         } else {

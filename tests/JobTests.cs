@@ -323,12 +323,14 @@ public class JobTests
 		Assert.True(sound.isPlaying);
 		Assert.Equal(0.742f, sound.volume, 2);
 		Assert.True(skid.skidSmoke.particleEmitter.emit);
+		Assert.True(skid.SkidObj.renderer.enabled);
 		sound.Stop();
 		Play.Run("frames 1");
 		Assert.False(sound.isPlaying);
 		Play.Run("set RivalWheelFL groundHit.sidewaysSlip 0");
 		Play.Run("frames 1");
 		Assert.False(skid.skidSmoke.particleEmitter.emit);
+		Assert.False(skid.SkidObj.renderer.enabled);
 	}
 
 	[Fact]
