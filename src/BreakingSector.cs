@@ -15,26 +15,25 @@ public class BreakingSector : MonoBehaviour
 	{
 		if (other.tag == "AI")
 		{
-			float carSpeed;
 			// AICar is read from the root, so the trigger may hit a child collider.
-			carSpeed = ((AICar) other.transform.root.GetComponent(typeof(AICar))).currentSpeed;
+			float carSpeed = other.transform.root.GetComponent<AICar>().currentSpeed;
 			// At or above minCarSpeed the rear wheels lose drive and brake; below it the brakes
 			// release and speed can build back up.
 			if (carSpeed >= minCarSpeed)
 			{
-				((AICar) other.transform.root.GetComponent(typeof(AICar))).inSector = true;
-				((AICar) other.transform.root.GetComponent(typeof(AICar))).wheelRL.motorTorque = 0;
-				((AICar) other.transform.root.GetComponent(typeof(AICar))).wheelRR.motorTorque = 0;
-				((AICar) other.transform.root.GetComponent(typeof(AICar))).wheelRL.brakeTorque = maxBreakTorque;
-				((AICar) other.transform.root.GetComponent(typeof(AICar))).wheelRR.brakeTorque = maxBreakTorque;
+				other.transform.root.GetComponent<AICar>().inSector = true;
+				other.transform.root.GetComponent<AICar>().wheelRL.motorTorque = 0;
+				other.transform.root.GetComponent<AICar>().wheelRR.motorTorque = 0;
+				other.transform.root.GetComponent<AICar>().wheelRL.brakeTorque = maxBreakTorque;
+				other.transform.root.GetComponent<AICar>().wheelRR.brakeTorque = maxBreakTorque;
 			}
 			else
 			{
-				((AICar) other.transform.root.GetComponent(typeof(AICar))).inSector = false;
-				((AICar) other.transform.root.GetComponent(typeof(AICar))).wheelRL.brakeTorque = 0;
-				((AICar) other.transform.root.GetComponent(typeof(AICar))).wheelRR.brakeTorque = 0;
+				other.transform.root.GetComponent<AICar>().inSector = false;
+				other.transform.root.GetComponent<AICar>().wheelRL.brakeTorque = 0;
+				other.transform.root.GetComponent<AICar>().wheelRR.brakeTorque = 0;
 			}
-			((AICar) other.transform.root.GetComponent(typeof(AICar))).isBreaking = true;
+			other.transform.root.GetComponent<AICar>().isBreaking = true;
 		}
 	}
 
@@ -45,10 +44,10 @@ public class BreakingSector : MonoBehaviour
 	{
 		if (other.tag == "AI")
 		{
-			((AICar) other.transform.root.GetComponent(typeof(AICar))).inSector = false;
-			((AICar) other.transform.root.GetComponent(typeof(AICar))).wheelRL.brakeTorque = 0;
-			((AICar) other.transform.root.GetComponent(typeof(AICar))).wheelRR.brakeTorque = 0;
-			((AICar) other.transform.root.GetComponent(typeof(AICar))).isBreaking = false;
+			other.transform.root.GetComponent<AICar>().inSector = false;
+			other.transform.root.GetComponent<AICar>().wheelRL.brakeTorque = 0;
+			other.transform.root.GetComponent<AICar>().wheelRR.brakeTorque = 0;
+			other.transform.root.GetComponent<AICar>().isBreaking = false;
 		}
 	}
 

@@ -85,8 +85,7 @@ public class GameController : MonoBehaviour
 		
 		for (int i = 0; i < rivalCarNum; i++)
 		{
-			GameObject AICar;
-			AICar = (GameObject)Instantiate(RivalCarPf, new Vector3(0,2,200), transform.rotation);
+			GameObject AICar = (GameObject)Instantiate(RivalCarPf, new Vector3(0,2,200), transform.rotation);
 			AICar.GetComponent<AICar>().topSpeed=R_topSpeed ;
 			AICar.GetComponent<AICar>().maxTorque=R_maxTorque ;
 			rivalCarCount++;
@@ -105,8 +104,7 @@ public class GameController : MonoBehaviour
 		// spawned in total, counting the ones from Start.
 		if(GameObject.FindGameObjectsWithTag("AI").Length<rivalCarNum && rivalCarCount<rivalCarNumMax && gameMode==0)
 		{
-			GameObject AICar;
-			AICar = (GameObject)Instantiate(RivalCarPf, new Vector3(0,2,200), transform.rotation);
+			GameObject AICar = (GameObject)Instantiate(RivalCarPf, new Vector3(0,2,200), transform.rotation);
 			AICar.GetComponent<AICar>().topSpeed=R_topSpeed ;
 			AICar.GetComponent<AICar>().maxTorque=R_maxTorque ;
 			rivalCarCount++;
@@ -203,20 +201,16 @@ public class GameController : MonoBehaviour
 		// flipped car can drive again.
 		if (GUI.Button (new Rect (sw*0/10, sw*1/10+sh*1/8, sh*1/8, sh*1/8), "", labelStyle1) && gameMode==0 && Teishi==0){
 			Instantiate(pushSound, new Vector3(0, 0, 0), Quaternion.identity);
-			float newY = mainCar.transform.position.y + 2;
 			var cp0 = mainCar.transform.position;
-			cp0.y = newY;
+			cp0.y = mainCar.transform.position.y + 2;
 			mainCar.transform.position = cp0;
-			int zero1 = 0;
 			
 			var cp1 = mainCar.transform.localEulerAngles;
-			cp1.z = zero1;
+			cp1.z = 0;
 			mainCar.transform.localEulerAngles = cp1;
 			
-			int zero2 = 0;
-			
 			var cp2 = mainCar.transform.localEulerAngles;
-			cp2.x = zero2;
+			cp2.x = 0;
 			mainCar.transform.localEulerAngles = cp2;
 		}
 

@@ -72,8 +72,7 @@ public class GameController2 : MonoBehaviour
 			
 		for (int i = 0; i < 3; i++)
 		{
-			GameObject AICar;
-			AICar = (GameObject)Instantiate(RivalCarPf, new Vector3(0,2,200), transform.rotation);
+			GameObject AICar = (GameObject)Instantiate(RivalCarPf, new Vector3(0,2,200), transform.rotation);
 			// All three starting rivals use the first-tier stats.
 			AICar.GetComponent<AICar>().topSpeed=R_topSpeedXs[0] ;
 			AICar.GetComponent<AICar>().maxTorque=R_maxTorqueXs[0] ;
@@ -96,8 +95,7 @@ public class GameController2 : MonoBehaviour
 		// for countR before it is raised.
 		if(GameObject.FindGameObjectsWithTag("AI").Length<3 && gameMode==0)
 		{
-			GameObject AICar;
-			AICar = (GameObject)Instantiate(RivalCarPf, new Vector3(0,2,200), transform.rotation);
+			GameObject AICar = (GameObject)Instantiate(RivalCarPf, new Vector3(0,2,200), transform.rotation);
 			AICar.GetComponent<AICar>().topSpeed=R_topSpeedXs[countR] ;
 			AICar.GetComponent<AICar>().maxTorque=R_maxTorqueXs[countR] ;
 			if(countR<68){countR++;}
@@ -170,20 +168,16 @@ public class GameController2 : MonoBehaviour
 
 		if (GUI.Button (new Rect (sw*0/10, sw*1/10+sh*1/8, sh*1/8, sh*1/8), "", labelStyle3) && gameMode==0 && Teishi==0){
 			Instantiate(pushSound, new Vector3(0, 0, 0), Quaternion.identity);
-			float newY = mainCar.transform.position.y + 2;
 			var cp0 = mainCar.transform.position;
-			cp0.y = newY;
+			cp0.y = mainCar.transform.position.y + 2;
 			mainCar.transform.position = cp0;
-			int zero1 = 0;
 			
 			var cp1 = mainCar.transform.localEulerAngles;
-			cp1.z = zero1;
+			cp1.z = 0;
 			mainCar.transform.localEulerAngles = cp1;
 			
-			int zero2 = 0;
-			
 			var cp2 = mainCar.transform.localEulerAngles;
-			cp2.x = zero2;
+			cp2.x = 0;
 			mainCar.transform.localEulerAngles = cp2;
 		}
 		

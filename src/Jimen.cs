@@ -15,27 +15,16 @@ public class Jimen : MonoBehaviour
 
 	public virtual void Update()
 	{
-		Vector3 v3;
-		float z;
-		Vector3 v3_1;
 		// Scrolls toward negative z at 100 units per second; past -100 it jumps to 100, a 200-unit
 		// loop.
-		z = transform.position.z - 100 * Time.deltaTime;
-		v3 = transform.position;
-		v3.z = z;
-		transform.position = v3;
-		if (transform.position.z >= -100)
+		Vector3 position = transform.position;
+		position.z = transform.position.z - 100 * Time.deltaTime;
+		transform.position = position;
+		if (transform.position.z < -100)
 		{
-		}
-		else
-		{
-			double num0;
-			float z_1;
-			num0 = 100;
-			v3_1 = transform.position;
-			z_1 = (float) num0;
-			v3_1.z = z_1;
-			transform.position = v3_1;
+			position = transform.position;
+			position.z = 100;
+			transform.position = position;
 		}
 	}
 

@@ -40,13 +40,9 @@ public class MapController : MonoBehaviour
 		{
 			for (int column = 0; column < Xs; column++)
 			{
-				int pick;
-				int mapIndex;
-				int turn;
-				Quaternion q;
 				// Four in five tiles come from entries 0 to 3, one in five is the special a2 tile.
-				pick = UnityEngine.Random.Range(0, 5);
-				mapIndex = 0;
+				int pick = UnityEngine.Random.Range(0, 5);
+				int mapIndex = 0;
 				if (pick < 4)
 				{
 					mapIndex = UnityEngine.Random.Range(0, 4);
@@ -55,19 +51,15 @@ public class MapController : MonoBehaviour
 				{
 					mapIndex = a2;
 				}
-				q = default(Quaternion);
-				turn = UnityEngine.Random.Range(0, 2);
+				Quaternion q = default(Quaternion);
+				int turn = UnityEngine.Random.Range(0, 2);
 				if (turn == 0)
 				{
-					Vector3 v3;
-					v3 = new Vector3(0, 0, 0);
-					q.eulerAngles = v3;
+					q.eulerAngles = new Vector3(0, 0, 0);
 				}
 				if (turn == 1)
 				{
-					Vector3 v3_1;
-					v3_1 = new Vector3(0, 90, 0);
-					q.eulerAngles = v3_1;
+					q.eulerAngles = new Vector3(0, 90, 0);
 				}
 				// Tiles sit 200 apart, centred on the origin: with Xs 10, x runs from -900 to 900.
 				UnityEngine.Object.Instantiate(Maps[mapIndex], new Vector3(-200 * Xs / 2 + 100 + column * 200, 0, -200 * Zs / 2 + 100 + row * 200), q);

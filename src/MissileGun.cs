@@ -32,7 +32,6 @@ public class MissileGun : MonoBehaviour {
 		// Tx is the reticle size in pixels; a full screen height means no lock progress.
 		Tx = sh;
 		
-		{
 		// A stored zero, or no stored value, keeps the Inspector values.
 		int savedMissileNum = PlayerPrefs.GetInt("MonsterCar_M_missileNum");
 		float savedLockOnSpeed = PlayerPrefs.GetFloat("MonsterCar_M_lockOnSpeed");
@@ -42,10 +41,8 @@ public class MissileGun : MonoBehaviour {
 		if(savedLockOnSpeed != 0)
 		lockOnSpeed = savedLockOnSpeed;
 		}
-		}
 
 		void  Update (){
-		bool   s = true;
 		timer += Time.deltaTime;
 		// Mp is set each frame from the missile button between 1/5 and 2/5 of the height.
 		TouchPosition2();
@@ -55,7 +52,7 @@ public class MissileGun : MonoBehaviour {
 		targetCatch = false;
 		
 		// Lock progress builds only while the sensor holds a target and missiles remain.
-		if(targetCatch == s && missileNum >0){
+		if(targetCatch == true && missileNum >0){
 		targetObj = sensorObj.GetComponent<Sensor>().targetAI;
 		screenPoint();
 		// At lockOnSpeed 1.0 a lock takes 3 s; 2.0 halves that.
@@ -84,11 +81,10 @@ public class MissileGun : MonoBehaviour {
 		
 		// Mp is only set after 3 s since the last missile, so this enforces the cooldown.
 		if(Mp == 1 && missileNum >0){
-		GameObject clone;
-		clone = (GameObject)Instantiate(missilePf,transform.position,transform.rotation);
+		GameObject clone = (GameObject)Instantiate(missilePf,transform.position,transform.rotation);
 		
 		// Only a locked shot gets a target; otherwise the missile flies straight.
-		if(targetObj != null && lockON == s)
+		if(targetObj != null && lockON == true)
 		 clone.GetComponent<Missile>().target = targetObj;
 		
 		Instantiate(missileSound,transform.position,transform.rotation);
@@ -97,11 +93,11 @@ public class MissileGun : MonoBehaviour {
 		}
 		
 		// seON makes the lock tone start and stop once per change, not every frame.
-		if(lockON == s && seON == false){
+		if(lockON == true && seON == false){
 		audio.Play();
 		seON = true;
 		}
-		if(lockON == false && seON == s){
+		if(lockON == false && seON == true){
 		audio.Stop();
 		seON = false;
 		}
@@ -115,10 +111,9 @@ public class MissileGun : MonoBehaviour {
 		}
 		
 		void  OnGUI (){
-		bool   s  = true;
-		if(targetCatch == s && lockON == false && missileNum > 0)
+		if(targetCatch == true && lockON == false && missileNum > 0)
 		GUI.DrawTexture(new Rect (targetPos.x- Tx/2 ,sh - targetPos.y -Tx/2 ,Tx ,Tx),lockOn1Tx);
-		if(lockON == s)
+		if(lockON == true)
 		GUI.DrawTexture(new Rect (targetPos.x - Tx/2 ,sh - targetPos.y -Tx/2 ,Tx ,Tx),lockOn2Tx);
 		
 		// D2 pads the count to two digits, e.g. 3 shows as 03.

@@ -17,17 +17,15 @@ public class Path : MonoBehaviour
 	public virtual void OnDrawGizmos()
 	{
 		Gizmos.color = rayColor;
-		int i = 0;
-		int length = paths.Length;
-		for (; i < length; i++)
+		for (int i = 0; i < paths.Length; i++)
 		{
 			Vector3 nextWP = paths[i].transform.position;
 			// Starts at the second waypoint so each line joins it to the one before; the last
 			// never links back.
 			if (i > 0)
 			{
-				Vector3 previewWP = paths[i - 1].transform.position;
-				Gizmos.DrawLine(previewWP, nextWP);
+				Vector3 previousWP = paths[i - 1].transform.position;
+				Gizmos.DrawLine(previousWP, nextWP);
 				Gizmos.DrawWireSphere(nextWP, 0.3f);
 			}
 		}

@@ -21,8 +21,6 @@ public class SkiddingAI : MonoBehaviour
 
 	public void Start ()
 	{
-		bool usepower = true;
-
 		skidSmoke.transform.position = transform.position;
 		Vector3 smokePosition = skidSmoke.transform.position;
 		smokePosition.y = smokePosition.y - smokeDepth;
@@ -31,7 +29,7 @@ public class SkiddingAI : MonoBehaviour
 		SkidObj.renderer.enabled = false;
 
 
-		if(SkidObj.GetComponent< AudioSource > ().enabled == usepower){
+		if(SkidObj.GetComponent< AudioSource > ().enabled == true){
 			audioIN = true;
 		} else {
 			audioIN = false;
@@ -45,8 +43,6 @@ public class SkiddingAI : MonoBehaviour
 
 	public void Update ()
 	{
-		bool skidSound = true;
-
 		WheelHit wheelHit = new WheelHit();
 		
 		GetComponent<WheelCollider>().GetGroundHit(out wheelHit);
@@ -54,7 +50,7 @@ public class SkiddingAI : MonoBehaviour
 		float wheelSpeed = GetComponent<WheelCollider>().rpm;
         // && binds tighter than ||, so enough sideways slip alone starts a skid even without a
         // ground hit; only the slow rear wheel case needs a collider.
-        if ( skidAt <= currentFrictionValue || (wheelSpeed < 300 && rearWheel == skidSound) && wheelHit.collider)
+        if ( skidAt <= currentFrictionValue || (wheelSpeed < 300 && rearWheel == true) && wheelHit.collider)
         {
 
             
@@ -63,7 +59,7 @@ public class SkiddingAI : MonoBehaviour
             if (!skidON)
             {	
             	
-            	if(audioIN == skidSound){
+            	if(audioIN == true){
             		// With no Car-tagged object, carDistance stays 0 and the volume is full.
             		CarObjDistance();
 	            	
@@ -84,7 +80,7 @@ public class SkiddingAI : MonoBehaviour
 
 	        SkidObj.renderer.enabled = false;
 		   	
-		   	if(audioIN == skidSound){
+		   	if(audioIN == true){
 	         	 SkidObj.audio.Stop();
 	         }
 			skidON = false;

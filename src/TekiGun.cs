@@ -21,16 +21,13 @@ public class TekiGun : MonoBehaviour {
 		sh = Screen.height;
 		CarObj = GameObject.FindGameObjectWithTag("Car");
 		cameraObj = GameObject.FindWithTag("MainCamera").camera;
-		{
 		// Stage 1 waits 3 s between bursts, falling linearly to 1 s at stage 70; stage 35 gives
 		// about 2.01 s.
 		float sn = PlayerPrefs.GetInt("MonsterCar_StageNum");
 		gunTime = 3f - 2.0f * ((sn-1)/69);
 		}
-		}
 
 		void  Update (){
-		bool   s = true;
 		cameraPos = cameraObj.WorldToScreenPoint(transform.position);
 		
 		// Counts as on screen only in front of the camera (z > 0) and inside the screen bounds.
@@ -45,7 +42,7 @@ public class TekiGun : MonoBehaviour {
 		
 		// Leaving the screen resets the wait, so a burst needs gunTime seconds in view without a
 		// break.
-		if(cameraON == s){
+		if(cameraON == true){
 		timer += Time.deltaTime;
 		
 		if(timer > gunTime){
@@ -57,7 +54,7 @@ public class TekiGun : MonoBehaviour {
 		timer = 0;
 		
 		// A burst lasts 0.7 s with a shot every 0.2 s, about three shots.
-		if(gunON == s){
+		if(gunON == true){
 		timer3 += Time.deltaTime;
 		if(timer3 > 0.7f){
 		gunON = false;
@@ -65,7 +62,7 @@ public class TekiGun : MonoBehaviour {
 		}
 		}	
 		
-		if(gunON== s){
+		if(gunON== true){
 		timer2 += Time.deltaTime;
 		if(timer2 > 0.2f){
 		Instantiate(tekiBulletPf,transform.position,transform.rotation);

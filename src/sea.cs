@@ -11,10 +11,9 @@ public class sea : MonoBehaviour
     public virtual void Update()
     {
         // The sea height swings between -3.8 and -3.2 about every 2.1 seconds.
-        float num = -3.5f + Mathf.Sin(Time.time * 3f) * 0.3f;
-        Vector3 vector = transform.position;
-        vector.y = num;
-        transform.position = vector;
+        Vector3 position = transform.position;
+        position.y = -3.5f + Mathf.Sin(Time.time * 3f) * 0.3f;
+        transform.position = position;
     }
 
     public virtual void Main()
