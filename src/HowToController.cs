@@ -52,10 +52,10 @@ public class HowToController : MonoBehaviour
                     this.touchEnd = Input.GetTouch(0).position;
                     // A leftward swipe of more than 100 px moves to the next page, and a rightward
                     // one moves back. The page index stays within 0..howToTex.Length-1.
-                    if (!(this.touchStart.x <= this.touchEnd.x + 100) && this.pos < this.howToTex.Length - 1) {
+                    if (this.touchStart.x > this.touchEnd.x + 100 && this.pos < this.howToTex.Length - 1) {
                         this.pos++;
                     }
-                    if (!(this.touchEnd.x <= this.touchStart.x + 100) && this.pos > 0) {
+                    if (this.touchEnd.x > this.touchStart.x + 100 && this.pos > 0) {
                         this.pos--;
                     }
                 }
@@ -70,10 +70,10 @@ public class HowToController : MonoBehaviour
             }
         }
         // The slide moves 1500 px/s toward page pos * sw and snaps onto it once within 30 px.
-        if (!(this.xp >= this.sw * this.pos - 30)) {
+        if (this.xp < this.sw * this.pos - 30) {
             this.xp += 1500 * Time.deltaTime;
         }
-        else if (!(this.xp <= this.sw * this.pos + 30)) {
+        else if (this.xp > this.sw * this.pos + 30) {
             this.xp -= 1500 * Time.deltaTime;
         }
         else {
@@ -82,7 +82,7 @@ public class HowToController : MonoBehaviour
         this.timer += Time.deltaTime;
         // The timer wraps every second, so the counter below shows for 0.7 s of each second and
         // blinks.
-        if (!(this.timer <= 1)) {
+        if (this.timer > 1) {
             this.timer = 0;
         }
     }
@@ -94,7 +94,7 @@ public class HowToController : MonoBehaviour
             // Pages are laid side by side one screen width apart and shifted left by xp.
             GUI.DrawTexture(new Rect(0 + i * this.sw - this.xp, 0, this.sw, this.sh), this.howToTex[i]);
         }
-        if (!(this.timer >= 0.7f)) {
+        if (this.timer < 0.7f) {
             GUI.Label(new Rect(this.sw * 0.9f / 10, this.sh * 15 / 16, 0, 0), this.pos + 1 + " / 6", this.labelStyle2);
         }
         if (GUI.Button(new Rect(this.sw * 1 / 10, this.sh * 7 / 8, this.sw / 6, this.sh / 8), "BACK", this.labelStyle1)) {

@@ -90,24 +90,24 @@ public class MenuController : MonoBehaviour
                     // Longer swipes jump further: over 600 px moves 10 stages, over 300 moves 3,
                     // and over 100 moves 1. If the long jump would pass the end, the shorter steps
                     // are tried instead.
-                    if (!(this.touchStart.x <= this.touchEnd.x + 600) && this.pos < this.posMax - 10) {
+                    if (this.touchStart.x > this.touchEnd.x + 600 && this.pos < this.posMax - 10) {
                         this.pos += 10;
                     }
-                    else if (!(this.touchStart.x <= this.touchEnd.x + 300) && this.pos < this.posMax - 3) {
+                    else if (this.touchStart.x > this.touchEnd.x + 300 && this.pos < this.posMax - 3) {
                         this.pos += 3;
                     }
-                    else if (!(this.touchStart.x <= this.touchEnd.x + 100) && this.pos < this.posMax - 1) {
+                    else if (this.touchStart.x > this.touchEnd.x + 100 && this.pos < this.posMax - 1) {
                         this.pos++;
                     }
                     // The checks for a rightward swipe mirror these, and the guards keep pos at 0
                     // or above.
-                    if (!(this.touchEnd.x <= this.touchStart.x + 600) && this.pos > 9) {
+                    if (this.touchEnd.x > this.touchStart.x + 600 && this.pos > 9) {
                         this.pos -= 10;
                     }
-                    else if (!(this.touchEnd.x <= this.touchStart.x + 300) && this.pos > 2) {
+                    else if (this.touchEnd.x > this.touchStart.x + 300 && this.pos > 2) {
                         this.pos -= 3;
                     }
-                    else if (!(this.touchEnd.x <= this.touchStart.x + 100) && this.pos > 0) {
+                    else if (this.touchEnd.x > this.touchStart.x + 100 && this.pos > 0) {
                         this.pos--;
                     }
                 }
@@ -122,10 +122,10 @@ public class MenuController : MonoBehaviour
             }
         }
         // xp moves 1000 px/s toward pos * (sw / 4), with integer division of sw.
-        if (!(this.xp >= this.sw / 4 * this.pos)) {
+        if (this.xp < this.sw / 4 * this.pos) {
             this.xp += 1000 * Time.deltaTime;
         }
-        if (!(this.xp <= this.sw / 4 * this.pos)) {
+        if (this.xp > this.sw / 4 * this.pos) {
             this.xp -= 1000 * Time.deltaTime;
         }
         // Saved every frame so the picker reopens on the last stage viewed.
@@ -139,7 +139,7 @@ public class MenuController : MonoBehaviour
         for (int i = 0; i < this.posMax; i++)
         {
             // Only buttons whose left edge lies between -sw/5 and sw are drawn.
-            if (!(-this.sw * 2 / 10 >= this.sw * 4 / 10 + this.sw * i / 4 - this.xp) && !(this.sw * 4 / 10 + this.sw * i / 4 - this.xp >= this.sw)) {
+            if (-this.sw * 2 / 10 < this.sw * 4 / 10 + this.sw * i / 4 - this.xp && this.sw * 4 / 10 + this.sw * i / 4 - this.xp < this.sw) {
                 // Stage i is open once StageWin >= i, so winning stage n must raise StageWin to n.
                 if (i <= this.StageWin) {
                     // Integer division halves the offset: -1 and 1 become 0, and ±2 becomes ±1.
