@@ -50,8 +50,4 @@ public class BreakingSector : MonoBehaviour
 			other.transform.root.GetComponent<AICar>().isBreaking = false;
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

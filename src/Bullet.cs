@@ -21,5 +21,4 @@ public class Bullet : MonoBehaviour {
 		 Destroy (gameObject);
 		}
 		}
-		public void Main (){}
 }

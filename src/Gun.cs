@@ -78,5 +78,4 @@ public class Gun : MonoBehaviour {
 			}
 		
 		}
-		public void Main (){}
 }

@@ -109,8 +109,4 @@ public class HowToController : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         Application.LoadLevel("First");
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -33,5 +33,4 @@ public class Hpoint_plus : MonoBehaviour {
 		        Destroy(gameObject);
 		}
 		}
-		public void Main (){}
 }

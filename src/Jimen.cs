@@ -6,9 +6,6 @@ using UnityScript.Lang;
 [Serializable]
 public class Jimen : MonoBehaviour
 {
-
-	public Jimen() {
-	}
 	public virtual void Start()
 	{
 	}
@@ -26,9 +23,5 @@ public class Jimen : MonoBehaviour
 			position.z = 100;
 			transform.position = position;
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

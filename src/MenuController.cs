@@ -179,8 +179,4 @@ public class MenuController : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         Application.LoadLevel("First");
     }
-
-    public virtual void Main()
-    {
-    }
 }

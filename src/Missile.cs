@@ -32,5 +32,4 @@ public class Missile : MonoBehaviour {
 		 Destroy (gameObject);
 		 }
 		}
-		public void Main (){}
 }

@@ -10,5 +10,4 @@ public class MissileBoard : MonoBehaviour {
 		// Spins on its local Y axis at 100 degrees per second.
 		transform.Rotate(0,100*Time.deltaTime,0);
 		}
-		public void Main (){}
 }

@@ -186,5 +186,4 @@ public class MissileGun : MonoBehaviour {
 		}
 		}
 		}
-		public void Main (){}
 }

@@ -34,5 +34,4 @@ public class Missile_plus : MonoBehaviour {
 		        Destroy(gameObject);
 		}
 		}
-		public void Main (){}
 }

@@ -30,8 +30,4 @@ public class Path : MonoBehaviour
 			}
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -20,5 +20,4 @@ public class Sensor : MonoBehaviour {
 		if(other.transform.tag == "AI")
 		targetAI = null;
 		}
-		public void Main (){}
 }

@@ -73,5 +73,4 @@ public class TekiGun : MonoBehaviour {
 		else
 		timer2 = 0;
 		}
-		public void Main (){}
 }

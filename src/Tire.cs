@@ -6,9 +6,6 @@ using UnityScript.Lang;
 [Serializable]
 public class Tire : MonoBehaviour
 {
-
-	public Tire() {
-	}
 	public virtual void Start()
 	{
 	}
@@ -17,9 +14,5 @@ public class Tire : MonoBehaviour
 	{
 		// Spins about local x at 888 degrees per second, frame-rate independent.
 		transform.Rotate(888 * Time.deltaTime, 0, 0);
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -6,9 +6,6 @@ using UnityScript.Lang;
 [Serializable]
 public class sabCamera : MonoBehaviour
 {
-
-	public sabCamera() {
-	}
 	public virtual void Start()
 	{
 	}
@@ -17,9 +14,5 @@ public class sabCamera : MonoBehaviour
 	{
 		// Orbits point (0,3,0) around world up, 30 degrees per second.
 		transform.RotateAround(new Vector3(0, 3, 0), new Vector3(0, 1, 0), 30 * Time.deltaTime);
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -15,8 +15,4 @@ public class sea : MonoBehaviour
         position.y = -3.5f + Mathf.Sin(Time.time * 3f) * 0.3f;
         transform.position = position;
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -19,5 +19,4 @@ public class tekiBullet : MonoBehaviour {
 		 Destroy (gameObject);
 		}
 		}
-		public void Main (){}
 }
